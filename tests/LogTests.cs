@@ -12,7 +12,7 @@ namespace Tests
         /// <summary>
         /// Log.Init opens the files anew, so a process runs it once, as the programs do.
         /// </summary>
-        public static void Init()
+        internal static void Init()
         {
             if (!m_Init)
             {
@@ -24,7 +24,7 @@ namespace Tests
         /// <summary>
         /// Reads a log file that clsLog still holds open for writing.
         /// </summary>
-        public static string ReadShared(string FilePath)
+        internal static string ReadShared(string FilePath)
         {
             if (!File.Exists(FilePath))
             {
