@@ -137,34 +137,17 @@ namespace Tests
             Assert.Equal(Label.Concat(Encoding.ASCII.GetBytes("~B\r\n")), Devices.Printed("001A2B3C4D5E"));
         }
 
-        [Fact]
-        public void PlainClientReachesThePrinter()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ClientReachesThePrinter(bool EnableSSL)
         {
             StandIn Devices = new StandIn();
             int Port = FreePort();
-            TCP2BLE Server = StartBridge(Port, false, StandIn.Printer1Address);
+            TCP2BLE Server = StartBridge(Port, EnableSSL, StandIn.Printer1Address);
             try
             {
-                using (Stream Client = Connect(Port, false))
-                {
-                    AssertBridges(Client, Devices);
-                }
-            }
-            finally
-            {
-                Server.StopListen();
-            }
-        }
-
-        [Fact]
-        public void TlsClientReachesThePrinter()
-        {
-            StandIn Devices = new StandIn();
-            int Port = FreePort();
-            TCP2BLE Server = StartBridge(Port, true, StandIn.Printer1Address);
-            try
-            {
-                using (Stream Client = Connect(Port, true))
+                using (Stream Client = Connect(Port, EnableSSL))
                 {
                     AssertBridges(Client, Devices);
                 }
