@@ -259,8 +259,7 @@ namespace LibLog
 
             if (Environment.UserInteractive)
             {
-                // Concatenating a byte array prints its type name, not its contents.
-                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss ") + mData);
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss ") + System.Text.Encoding.UTF8.GetString(mData));
             }
         }
 
