@@ -63,17 +63,7 @@ namespace Tests
 
         private static bool Pump(Func<bool> Until, int Timeout_ms = 20000)
         {
-            DateTime End = DateTime.Now.AddMilliseconds(Timeout_ms);
-            while (!Until())
-            {
-                if (DateTime.Now > End)
-                {
-                    return false;
-                }
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
+            return StandIn.WaitFor(() => { Application.DoEvents(); return Until(); }, Timeout_ms);
         }
 
         private void Scan()
