@@ -63,6 +63,9 @@ namespace LibLog
         /// </summary>
         public void GetFileName()
         {
+            // One clock reading, so the folders and the name agree across a boundary.
+            DateTime Now = DateTime.Now;
+
             try
             {
                 if (RootLog)
@@ -70,10 +73,10 @@ namespace LibLog
                     m_FilePath_Folder = m_FilePath;
                     // The "_yyyy_MM." format supplies the dot before the extension, e.g.
                     // Info_2024_03.log.
-                    m_FileName = Path.Combine(m_FilePath_Folder, m_FileNameBody + DateTime.Now.ToString("_yyyy_MM.") + m_Ext);
+                    m_FileName = Path.Combine(m_FilePath_Folder, m_FileNameBody + Now.ToString("_yyyy_MM.") + m_Ext);
                 }
                 else {
-                    m_FilePath_Folder = Path.Combine(m_FilePath, DateTime.Now.ToString("yyyy_MM"));
+                    m_FilePath_Folder = Path.Combine(m_FilePath, Now.ToString("yyyy_MM"));
                     if (!Directory.Exists(m_FilePath_Folder))
                     {
                         Directory.CreateDirectory(m_FilePath_Folder);
@@ -81,7 +84,7 @@ namespace LibLog
 
                     // Day folder is nested inside the month folder, so the month folder must exist
                     // first.
-                    m_FilePath_Folder = Path.Combine(m_FilePath_Folder, DateTime.Now.ToString("MMdd"));
+                    m_FilePath_Folder = Path.Combine(m_FilePath_Folder, Now.ToString("MMdd"));
                     if (!Directory.Exists(m_FilePath_Folder))
                     {
                         Directory.CreateDirectory(m_FilePath_Folder);
@@ -90,11 +93,11 @@ namespace LibLog
 
                     if (m_FileMode == eFileMode.ByDay)
                     {
-                        m_FileName = Path.Combine(m_FilePath_Folder, m_FileNameBody + DateTime.Now.ToString("_yyyy_MMdd.") + m_Ext);
+                        m_FileName = Path.Combine(m_FilePath_Folder, m_FileNameBody + Now.ToString("_yyyy_MMdd.") + m_Ext);
                     }
                     else if (m_FileMode == eFileMode.ByHour)
                     {
-                        m_FileName = Path.Combine(m_FilePath_Folder, m_FileNameBody + DateTime.Now.ToString("_yyyy_MMdd_HH.") + m_Ext);
+                        m_FileName = Path.Combine(m_FilePath_Folder, m_FileNameBody + Now.ToString("_yyyy_MMdd_HH.") + m_Ext);
                     }
                     else
                     {
@@ -112,8 +115,8 @@ namespace LibLog
 
 
         /// <summary>
-        /// Each call reads DateTime.Now several times; a write at a day or hour boundary can get a
-        /// file name and a line timestamp from different sides of it.
+        /// Each call reads DateTime.Now twice; a write at a day or hour boundary can get a file name
+        /// and a line timestamp from different sides of it.
         /// </summary>
         public void Write(string Data)
         {
