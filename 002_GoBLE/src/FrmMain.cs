@@ -615,7 +615,10 @@ namespace GoBLE
                         WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden
                     };
                 // WaitForExit blocks the UI thread until netsh ends.
-                System.Diagnostics.Process.Start(procStartInfo).WaitForExit();
+                using (System.Diagnostics.Process Netsh = System.Diagnostics.Process.Start(procStartInfo))
+                {
+                    Netsh.WaitForExit();
+                }
             }
             catch (Exception) { }
         }
@@ -807,9 +810,11 @@ namespace GoBLE
                 return;
             }
 
-            System.Diagnostics.Process Obj = new System.Diagnostics.Process();
-            Obj.StartInfo.FileName = LibLog.Log.LogPath;
-            Obj.Start();
+            using (System.Diagnostics.Process Obj = new System.Diagnostics.Process())
+            {
+                Obj.StartInfo.FileName = LibLog.Log.LogPath;
+                Obj.Start();
+            }
         }
 
         #endregion
