@@ -13,41 +13,6 @@ namespace Tests
 {
     public class BridgeTests
     {
-        /// <summary>
-        /// Raises the record header's version byte of the first write (the ClientHello) to 3, as a
-        /// TLS 1.2 client such as Java's sends it; the header is outside the handshake hash.
-        /// </summary>
-        private class Tls12RecordStream : Stream
-        {
-            private Stream m_Inner;
-            private bool m_First = true;
-
-            public Tls12RecordStream(Stream mInner)
-            {
-                m_Inner = mInner;
-            }
-
-            public override void Write(byte[] buffer, int offset, int count)
-            {
-                if (m_First && count > 2 && buffer[offset] == 22)
-                {
-                    buffer[offset + 2] = 3;
-                }
-                m_First = false;
-                m_Inner.Write(buffer, offset, count);
-            }
-
-            public override int Read(byte[] buffer, int offset, int count) { return m_Inner.Read(buffer, offset, count); }
-            public override void Flush() { m_Inner.Flush(); }
-            public override bool CanRead { get { return true; } }
-            public override bool CanWrite { get { return true; } }
-            public override bool CanSeek { get { return false; } }
-            public override long Length { get { throw new NotSupportedException(); } }
-            public override long Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-            public override long Seek(long offset, SeekOrigin origin) { throw new NotSupportedException(); }
-            public override void SetLength(long value) { throw new NotSupportedException(); }
-        }
-
         internal static int FreePort()
         {
             TcpListener Listener = new TcpListener(IPAddress.Loopback, 0);
@@ -75,7 +40,7 @@ namespace Tests
             return Server;
         }
 
-        internal static Stream Connect(int Port, bool Tls, bool RaiseRecordVersion = true)
+        internal static Stream Connect(int Port, bool Tls, SslProtocols Protocol = SslProtocols.Tls12)
         {
             TcpClient Client = null;
             StandIn.WaitFor(() =>
@@ -90,8 +55,8 @@ namespace Tests
                 return Stream;
             }
 
-            SslStream Ssl = new SslStream(RaiseRecordVersion ? new Tls12RecordStream(Stream) : Stream, false, (s, c, ch, e) => true);
-            Ssl.AuthenticateAsClient("localhost", null, SslProtocols.Tls12, false);
+            SslStream Ssl = new SslStream(Stream, false, (s, c, ch, e) => true);
+            Ssl.AuthenticateAsClient("localhost", null, Protocol, false);
             return Ssl;
         }
 
@@ -121,7 +86,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Sends a label and then "~B": the label is printed whole and the answer comes back.
+        /// Sends a label and then "~B": the label is printed whole and the answer comes back once.
         /// Data a client sends just after an answer reaches it can be cut off, since the bridge
         /// then checks the socket while its own read may be taking that data.
         /// </summary>
@@ -131,22 +96,31 @@ namespace Tests
             Client.Write(Label, 0, Label.Length);
             Client.Write(Encoding.ASCII.GetBytes("~B\r\n"), 0, 4);
 
-            string Answer = ReadAnswer(Client);
-            Assert.Contains("BOOT", Answer);
-            Assert.Contains("F/W", Answer);
+            Assert.Equal("BOOT VER: V1.08\r\nF/W VER: V1.08\r\n", ReadAnswer(Client));
             Assert.Equal(Label.Concat(Encoding.ASCII.GetBytes("~B\r\n")), Devices.Printed("001A2B3C4D5E"));
         }
 
+        /// <summary>
+        /// A client, then one on a new port.
+        /// </summary>
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
         public void ClientReachesThePrinter(bool EnableSSL)
         {
-            StandIn Devices = new StandIn();
             int Port = FreePort();
             TCP2BLE Server = StartBridge(Port, EnableSSL, StandIn.Printer1Address);
             try
             {
+                StandIn Devices = new StandIn();
+                using (Stream Client = Connect(Port, EnableSSL))
+                {
+                    AssertBridges(Client, Devices);
+                }
+
+                Devices = new StandIn();
+                Port = FreePort();
+                Server.Port = Port;
                 using (Stream Client = Connect(Port, EnableSSL))
                 {
                     AssertBridges(Client, Devices);
@@ -169,8 +143,7 @@ namespace Tests
             try
             {
                 Assert.ThrowsAny<Exception>(() => Connect(PlainPort, true));
-                // A ClientHello whose record header says TLS 1.0.
-                Assert.ThrowsAny<Exception>(() => Connect(TlsPort, true, false));
+                Assert.ThrowsAny<Exception>(() => Connect(TlsPort, true, SslProtocols.Tls));
 
                 using (Stream Client = Connect(TlsPort, false))
                 {
@@ -182,6 +155,44 @@ namespace Tests
             {
                 Plain.StopListen();
                 Tls.StopListen();
+            }
+        }
+
+        /// <summary>
+        /// One client streams a label while another writes: each keeps its own connection and
+        /// gets its own answer.
+        /// </summary>
+        [Fact]
+        public void TwoClientsAtOnceKeepTheirOwnConnections()
+        {
+            StandIn Devices = new StandIn();
+            int Port = FreePort();
+            TCP2BLE Server = StartBridge(Port, false, StandIn.Printer1Address);
+            try
+            {
+                using (Stream First = Connect(Port, false))
+                using (Stream Second = Connect(Port, false))
+                {
+                    byte[] Line = Encoding.ASCII.GetBytes("B\r\n");
+                    byte[] Label = Enumerable.Repeat((byte)'A', 60000).Concat(Line).ToArray();
+                    // Once the second client's line is printed, both have taken the printer.
+                    Second.Write(Line, 0, Line.Length);
+                    Assert.True(StandIn.WaitFor(() => Devices.Printed("001A2B3C4D5E").Length == Line.Length));
+                    First.Write(Label, 0, Label.Length);
+                    Assert.True(StandIn.WaitFor(() => Devices.Printed("001A2B3C4D5E").Length > Line.Length));
+                    Second.Write(Line, 0, Line.Length);
+                    Assert.True(StandIn.WaitFor(() => Devices.Printed("001A2B3C4D5E").Length == Label.Length + 2 * Line.Length));
+
+                    foreach (Stream Client in new[] { Second, First })
+                    {
+                        Client.Write(Encoding.ASCII.GetBytes("~B\r\n"), 0, 4);
+                        Assert.Equal("BOOT VER: V1.08\r\nF/W VER: V1.08\r\n", ReadAnswer(Client));
+                    }
+                }
+            }
+            finally
+            {
+                Server.StopListen();
             }
         }
 

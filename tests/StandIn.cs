@@ -31,10 +31,23 @@ namespace Tests
         {
         }
 
+        /// <summary>
+        /// Reads the printed bytes while the stand-in may still be writing them.
+        /// </summary>
         public byte[] Printed(string Mac)
         {
             string FilePath = Path.Combine(Folder, Mac + ".prn");
-            return File.Exists(FilePath) ? File.ReadAllBytes(FilePath) : new byte[0];
+            if (!File.Exists(FilePath))
+            {
+                return new byte[0];
+            }
+
+            using (FileStream Stream = new FileStream(FilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (MemoryStream Bytes = new MemoryStream())
+            {
+                Stream.CopyTo(Bytes);
+                return Bytes.ToArray();
+            }
         }
 
         /// <summary>

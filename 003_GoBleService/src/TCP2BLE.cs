@@ -125,7 +125,7 @@ namespace GoBleService
 
             m_Port = nPort;
 
-            BLE.ReadCallBack += new Action<byte[]>(BLE_ReadCallBack);
+            BLE.ReadCallBack = new Action<byte[]>(BLE_ReadCallBack);
 
             Thread ListenThread = new Thread(new ThreadStart(StartListen_Thread));
             ListenThread.Start();
@@ -216,6 +216,8 @@ namespace GoBleService
 
                 if (!IsConnected(AcceptSocket))
                 {
+                    DisconnectReset(AcceptSocket);
+                    AcceptSocket.Close();
                     return;
                 }
 
@@ -237,11 +239,12 @@ namespace GoBleService
                 SocketPool[ClientIP] = AcceptSocket;
 
                 clsStateObject ReadObject = new clsStateObject(AcceptSocket);
+                BLE_ReadObject = ReadObject;
 
                 if (IsConnected(AcceptSocket))
                 {
-                    byte[] HeadByte = new byte[3];
-                    AcceptSocket.Receive(HeadByte, 0, 3, SocketFlags.Peek);
+                    byte[] HeadByte = new byte[11];
+                    AcceptSocket.Receive(HeadByte, 0, 11, SocketFlags.Peek);
 
                     if (EnableSSL == true)
                     {
@@ -251,7 +254,7 @@ namespace GoBleService
                             if (HeadByte[0].ToString() == "22")
                             {
                                 // TLS Message
-                                switch (HeadByte[2].ToString())
+                                switch (HeadByte[10].ToString())
                                 {
                                     case "1":
                                         Log.Error(SocketInfo(ref AcceptSocket) + " [ErrMsg] The client program sends the transaction using the TLS 1.0 protocol");
@@ -319,6 +322,7 @@ namespace GoBleService
                 else
                 {
                     DisconnectReset(AcceptSocket);
+                    AcceptSocket.Close();
                 }
             }
             catch (Exception ex)
@@ -339,6 +343,11 @@ namespace GoBleService
             }
         }
 
+        /// <summary>
+        /// The client the BLE link was last connected for; only it lets the link go.
+        /// </summary>
+        private Socket BLE_AcceptSocket = null;
+
         private Socket DoAcceptEnd(ref IAsyncResult ar)
         {
             Socket AcceptSocket = null;
@@ -346,6 +355,7 @@ namespace GoBleService
             try
             {
                 AcceptSocket = ((Socket)ar.AsyncState).EndAccept(ar);
+                BLE_AcceptSocket = AcceptSocket;
 
                 // 設定掃描timeout時間
                 BLECtrl.ScanTimeout_ms = ScanTimeout_ms;
@@ -371,6 +381,8 @@ namespace GoBleService
         #region <<< BLE_ReadCallBack() >>>
         private void BLE_ReadCallBack(byte[] byteData)
         {
+            clsStateObject ReadObject = BLE_ReadObject;
+
             try
             {
                 // 通知Client程式
@@ -381,22 +393,22 @@ namespace GoBleService
 
                 if (EnableSSL)
                 {
-                    ReadCallback_ReadObject.Send_SSL(byteData, byteData.Length);
+                    ReadObject.Send_SSL(byteData, byteData.Length);
                 }
                 else
                 {
-                    ReadCallback_ReadObject.WorkSocket.Send(byteData, byteData.Length, SocketFlags.None);
+                    ReadObject.WorkSocket.Send(byteData, byteData.Length, SocketFlags.None);
                 }
             }
             catch (Exception) { }
 
 
-            if (!IsConnected(ReadCallback_AcceptSocket))
+            if (ReadObject != null && !IsConnected(ReadObject.WorkSocket))
             {
-                DisconnectReset(ReadCallback_AcceptSocket);
+                DisconnectReset(ReadObject.WorkSocket);
 
                 try {
-                    ReadCallback_AcceptSocket.Close();
+                    ReadObject.WorkSocket.Close();
                 }
                 catch (Exception) {}
 
@@ -406,12 +418,16 @@ namespace GoBleService
         #endregion
 
         #region <<< ReadCallback() >>>
-        Socket ReadCallback_AcceptSocket = null;
-        clsStateObject ReadCallback_ReadObject = null;
+        /// <summary>
+        /// The client that the printer's answers go to: the last one accepted or heard from.
+        /// </summary>
+        clsStateObject BLE_ReadObject = null;
         public void ReadCallback(IAsyncResult ar)
         {
             Interlocked.Add(ref ConnectionCount, 1);
 
+            Socket ReadCallback_AcceptSocket = null;
+            clsStateObject ReadCallback_ReadObject = null;
             SslStream SslWork = null;
 
             try
@@ -466,6 +482,7 @@ namespace GoBleService
                 Log.Debug("");
 
                 // 透過BLE傳送
+                BLE_ReadObject = ReadCallback_ReadObject;
                 Task<bool> Send_Result = BLE.Send(ByteData);
                 Send_Result.Wait();
 
@@ -502,7 +519,11 @@ namespace GoBleService
             {
                 if (ReadCallback_AcceptSocket != null)
                 {
-                    ReadCallback_AcceptSocket.Shutdown(SocketShutdown.Both);
+                    try {
+                        ReadCallback_AcceptSocket.Shutdown(SocketShutdown.Both);
+                    }
+                    catch (Exception) {}
+
                     ReadCallback_AcceptSocket.Close();
                 }
             }
@@ -648,7 +669,8 @@ namespace GoBleService
         private void DisconnectReset(Socket UseSocket)
         {
             try {
-                BLE.Disconnect();
+                if (UseSocket == null || UseSocket == BLE_AcceptSocket)
+                    BLE.Disconnect();
             }
             catch (Exception) {}
 
@@ -656,6 +678,7 @@ namespace GoBleService
                 return;
 
             string ClientIP = UseSocket.RemoteEndPoint.ToString();
+            SocketPool.TryRemove(ClientIP, out _);
 
             try
             {

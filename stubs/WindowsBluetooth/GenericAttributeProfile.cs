@@ -138,7 +138,11 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
                 return Task.FromResult(GattCommunicationStatus.Unreachable);
             }
 
-            m_Service.Received(m_Device, Data, m_Line);
+            // The device takes one write at a time.
+            lock (m_Line)
+            {
+                m_Service.Received(m_Device, Data, m_Line);
+            }
             return Task.FromResult(GattCommunicationStatus.Success);
         }
 
