@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Sockets;
+using System.Text;
 using GoInfo;
 using LibFunc;
 using Xunit;
@@ -59,6 +61,13 @@ namespace Tests
             int Port = WriteServiceIni();
             string InfoLog = Path.Combine(BaseDirectory, "GallaRex", "GoBleService", "Log", "Info" + DateTime.Now.ToString("_yyyy_MM") + ".log");
             int InfoLength = LogTests.ReadShared(InfoLog).Length;
+            // The service can't write its note at the drive root, as for a user without the right.
+            string RootNote = Path.Combine(BaseDirectory, "C:\\GoBLE.log");
+            if (File.Exists(RootNote))
+            {
+                File.Delete(RootNote);
+            }
+            Directory.CreateDirectory(RootNote);
             try
             {
                 Assert.Equal(3, ServiceControl.Start());
@@ -74,6 +83,16 @@ namespace Tests
                 {
                     BridgeTests.AssertBridges(Client, Devices);
                 }
+                // A client that leaves with a reset doesn't end the service.
+                TcpClient Reset = new TcpClient("127.0.0.1", Port) { LingerState = new LingerOption(true, 0), ReceiveTimeout = 5000 };
+                Reset.GetStream().Write(Encoding.ASCII.GetBytes("~B\r\n"), 0, 4);
+                BridgeTests.ReadAnswer(Reset.GetStream());
+                Reset.Client.Close();
+                using (Stream Client = BridgeTests.Connect(Port, false))
+                {
+                    Client.Write(Encoding.ASCII.GetBytes("~B\r\n"), 0, 4);
+                    Assert.Equal("BOOT VER: V1.08\r\nF/W VER: V1.08\r\n", BridgeTests.ReadAnswer(Client));
+                }
                 Assert.Equal(2, ServiceControl.Start());
                 Assert.Equal(2, ServiceControl.Install(ExePath));
 
@@ -87,6 +106,7 @@ namespace Tests
             {
                 ServiceControl.Stop();
                 ServiceControl.Uninstall(ExePath);
+                Directory.Delete(RootNote);
             }
         }
 

@@ -160,7 +160,14 @@ namespace GoBleService
 
             Log.Debug("[" + Session + "]");
 
-            File.WriteAllText("C:\\GoBLE.log", Info.AppDataPath);
+            try
+            {
+                File.WriteAllText("C:\\GoBLE.log", Info.AppDataPath);
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex.ToString());
+            }
 
             int ListenPort = IniFile.ReadInt(Session, "DriverPort", Info.ListenPort);
             Log.Debug("ListenPort = " + ListenPort.ToString());
