@@ -96,7 +96,7 @@ namespace Tests
             Client.Write(Label, 0, Label.Length);
             Client.Write(Encoding.ASCII.GetBytes("~B\r\n"), 0, 4);
 
-            Assert.Equal("BOOT VER: V1.08\r\nF/W VER: V1.08\r\n", ReadAnswer(Client));
+            Assert.Equal(StandIn.Printer1Answer, ReadAnswer(Client));
             Assert.Equal(Label.Concat(Encoding.ASCII.GetBytes("~B\r\n")), Devices.Printed("001A2B3C4D5E"));
         }
 
@@ -186,7 +186,7 @@ namespace Tests
                     foreach (Stream Client in new[] { Second, First })
                     {
                         Client.Write(Encoding.ASCII.GetBytes("~B\r\n"), 0, 4);
-                        Assert.Equal("BOOT VER: V1.08\r\nF/W VER: V1.08\r\n", ReadAnswer(Client));
+                        Assert.Equal(StandIn.Printer1Answer, ReadAnswer(Client));
                     }
                 }
             }

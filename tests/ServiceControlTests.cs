@@ -91,7 +91,7 @@ namespace Tests
                 using (Stream Client = BridgeTests.Connect(Port, false))
                 {
                     Client.Write(Encoding.ASCII.GetBytes("~B\r\n"), 0, 4);
-                    Assert.Equal("BOOT VER: V1.08\r\nF/W VER: V1.08\r\n", BridgeTests.ReadAnswer(Client));
+                    Assert.Equal(StandIn.Printer1Answer, BridgeTests.ReadAnswer(Client));
                 }
                 Assert.Equal(2, ServiceControl.Start());
                 Assert.Equal(2, ServiceControl.Install(ExePath));

@@ -13,6 +13,11 @@ namespace Tests
         public const string Band = "HeartRate-Band,C4:7C:8D:6A:11:22,-80";
 
         /// <summary>
+        /// The first printer's answer to "~B".
+        /// </summary>
+        public const string Printer1Answer = "BOOT VER: V1.08\r\nF/W VER: V1.08\r\n";
+
+        /// <summary>
         /// Decimal addresses, as FrmMain and the INI keep them.
         /// </summary>
         public static readonly string Printer1Address = Convert.ToUInt64("001A2B3C4D5E", 16).ToString();
